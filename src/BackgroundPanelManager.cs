@@ -1,0 +1,139 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Full-screen overlay that fades in and out. Unlike the other panels, it returns to Idle once a
+/// fade in completes, not only after hiding.
+/// </summary>
+public class BackgroundPanelManager : UnityEngine.MonoBehaviour, UIElement {
+
+	private RectTransform rectTransformComponent;
+	private CanvasGroup canvasGroupComponent;
+
+	private Vector2 backgroundPanelOffesetMax;
+	private Vector2 backgroundPanelOffesetMin;
+
+	private int screenHeightRes;
+	private int screenWidthRes;
+
+	private bool flgShowMe = false;
+
+	private UIElementStatus status = new UIElementStatus(UIElementStatusEnum.Idle);
+	private UIJobResult result = new UIJobResult(UIJobResultEnum.Undefined);
+
+	private bool flgTransitionCompleted = true;
+
+	private void Start () {
+		this.rectTransformComponent = this.GetComponent<RectTransform>();
+		this.canvasGroupComponent = this.GetComponent<CanvasGroup>();
+
+		// Save the offsets set in the editor before ThrowMe overwrites them. CatchMe restores
+		// these saved values.
+		this.backgroundPanelOffesetMax = this.rectTransformComponent.offsetMax;
+		this.backgroundPanelOffesetMin = this.rectTransformComponent.offsetMin;
+
+		// Takes the longer side as the height and the shorter as the width, so the values read as
+		// portrait whichever way the device reports its resolution.
+		this.screenHeightRes = Math.Max(Screen.currentResolution.height, Screen.currentResolution.width);
+		this.screenWidthRes = Math.Min(Screen.currentResolution.height, Screen.currentResolution.width);
+
+		// Start hidden and parked off screen. The Update hide branch then finds alpha already 0
+		// and keeps the panel Idle.
+		this.canvasGroupComponent.alpha = 0f;
+		this.ThrowMe();
+
+	}
+
+	private void Update () {
+		if (this.flgShowMe == true) {
+			this.CatchMe();
+			float alpha = this.ShowMe(Time.deltaTime);
+			// The exact comparison works because ShowMe clamps alpha to exactly 1.
+			this.flgTransitionCompleted = (alpha == 1f ? true : false);
+			if (this.flgTransitionCompleted == true) {
+				// Going Idle here lets HideBackground be accepted as soon as the fade in ends.
+				this.status.setStasus(UIElementStatusEnum.Idle);
+			}
+		}
+		else {
+			float alpha = this.HideMe(Time.deltaTime);
+			this.flgTransitionCompleted = (alpha == 0f ? true : false);
+			if (this.flgTransitionCompleted == true) {
+				// At alpha 0 the panel is moved away so it no longer covers or blocks the screen.
+				this.ThrowMe();
+				this.status.setStasus(UIElementStatusEnum.Idle);
+			}
+		}
+	}
+
+	//
+	// Methods
+	//
+	private float ShowMe(float deltaTime) {
+		if (this.canvasGroupComponent.alpha < 1f) {
+			// At 6 per second a full fade takes about 0.17 s, with no delay before it starts.
+			float r = this.canvasGroupComponent.alpha + deltaTime * 6;
+			this.canvasGroupComponent.alpha = (r > 1) ? 1 : r;
+		}
+		return this.canvasGroupComponent.alpha;
+	}
+
+	private float HideMe(float deltaTime) {
+		if (this.canvasGroupComponent.alpha > 0f) {
+			float r = this.canvasGroupComponent.alpha - deltaTime * 6;
+			this.canvasGroupComponent.alpha = (r < 0) ? 0 : r;
+		}
+		return this.canvasGroupComponent.alpha;
+	}
+
+	private void ThrowMe() {
+		// The huge offsets push the rect off screen. This takes the panel out of view without
+		// disabling the GameObject, so Update keeps running.
+		this.rectTransformComponent.offsetMax = new Vector2(9999, 9999);
+		this.rectTransformComponent.offsetMin = new Vector2(9999, 9999);
+	}
+
+	private void CatchMe() {
+		this.rectTransformComponent.offsetMax = this.backgroundPanelOffesetMax;
+		this.rectTransformComponent.offsetMin = this.backgroundPanelOffesetMin;
+	}
+
+	//
+	// UIElement methods
+	//
+	public bool ShowBackground() {
+		// A call made while a fade is running is refused. The caller must retry.
+		if (this.status.getStasus() != UIElementStatusEnum.Idle) {
+			return false;
+		}
+
+		this.status.setStasus(UIElementStatusEnum.Working);
+
+		this.flgShowMe = true;
+		this.flgTransitionCompleted = false;
+
+		return true;
+	}
+
+	public bool HideBackground() {
+		if (this.status.getStasus() != UIElementStatusEnum.Idle) {
+			return false;
+		}
+
+		this.status.setStasus(UIElementStatusEnum.Working);
+
+		this.flgShowMe = false;
+		this.flgTransitionCompleted = false;
+
+		return true;
+	}
+
+	public UIElementStatusEnum getStatus() {
+		return this.status.getStasus();
+	}
+
+	public UIJobResultEnum getResult() {
+		return this.result.getResult();
+	}
+}

@@ -1,0 +1,212 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One-button notice. Its status and result flow is the same as the dialog's, but the only possible
+/// result is OK.
+/// </summary>
+public class InfoPanelManager : UnityEngine.MonoBehaviour, UIElement {
+
+	private UIManager uiManager;
+	private RectTransform rectTransformComponent;
+	private VerticalLayoutGroup verticalLayoutGroupComponent;
+	private CanvasGroup canvasGroupComponent;
+
+	private GameObject textPanel;
+	private GameObject buttonsPanel;
+
+	private GameObject textPanelText;
+
+	private GameObject buttonsPanelButtonA;
+
+	private Vector2 dialogPanelOffesetMax;
+	private Vector2 dialogPanelOffesetMin;
+
+	private ColorBlock defaultButtonsColors;
+	private Color defaultButtonsTextColor;
+
+	private int screenHeightRes;
+	private int screenWidthRes;
+
+	private bool flgShowMe = false;
+	private float transitionTime = 0f;
+
+	private UIElementStatus status = new UIElementStatus(UIElementStatusEnum.Idle);
+	private UIJobResult result = new UIJobResult(UIJobResultEnum.Undefined);
+
+	private bool flgTransitionCompleted = true;
+
+	private void Start () {
+		this.uiManager = GameObject.Find("Canvas").GetComponent<UIManager>();
+		this.rectTransformComponent = this.GetComponent<RectTransform>();
+		this.verticalLayoutGroupComponent = this.GetComponent<VerticalLayoutGroup>();
+		this.canvasGroupComponent = this.GetComponent<CanvasGroup>();
+
+		this.textPanel = this.transform.Find("TextPanel").gameObject;
+		this.buttonsPanel = this.transform.Find("ButtonsPanel").gameObject;
+
+		this.textPanelText = this.textPanel.transform.Find("TextPanelText").gameObject;
+
+		this.buttonsPanelButtonA = this.buttonsPanel.transform.Find("ButtonsPanelButtonA").gameObject;
+
+		this.defaultButtonsColors = this.buttonsPanelButtonA.GetComponent<Button>().colors;
+		this.defaultButtonsTextColor = this.buttonsPanelButtonA.transform.Find("ButtonsPanelButtonAText").gameObject.GetComponent<Text>().color;
+
+		this.screenHeightRes = Math.Max(Screen.currentResolution.height, Screen.currentResolution.width);
+		this.screenWidthRes = Math.Min(Screen.currentResolution.height, Screen.currentResolution.width);
+
+		// This must run before ThrowMe, because it stores the on-screen offsets that CatchMe
+		// restores.
+		this.AdjustToScreenSize();
+
+		this.canvasGroupComponent.alpha = 0f;
+		this.ThrowMe();
+	}
+
+	private void Update () {
+		if (this.flgShowMe == true) {
+			this.CatchMe();
+			float alpha = this.ShowMe(Time.deltaTime);
+			// Status stays Working while the notice is shown. Only the hide branch releases it.
+			this.flgTransitionCompleted = (alpha == 1f ? true : false);
+		}
+		else {
+			float alpha = this.HideMe(Time.deltaTime);
+			this.flgTransitionCompleted = (alpha == 0f ? true : false);
+			if (this.flgTransitionCompleted == true) {
+				this.ThrowMe();
+				this.status.setStasus(UIElementStatusEnum.Idle);
+			}
+		}
+	}
+
+	//
+	// Methods
+	//
+	private void AdjustToScreenSize() {
+		// Uses the same scaling as the dialog. For example, on 1920x1080: insets of 75 and 37 and
+		// padding of 45 leave 1635, which is split 1430 for the text and 205 for the button.
+		float offestVal = (float) Math.Floor(100f * this.screenHeightRes / 1280f / 2f);
+		float offestWidth = (float) Math.Floor(50f * this.screenWidthRes / 720f / 2f);
+		this.rectTransformComponent.offsetMax = new Vector2(-offestWidth, -offestVal);
+		this.rectTransformComponent.offsetMin = new Vector2(offestWidth, offestVal);
+
+		float padding = (float) Math.Floor(30f * this.screenHeightRes / 1280f);
+		this.verticalLayoutGroupComponent.padding.top = (int) padding;
+		this.verticalLayoutGroupComponent.padding.bottom = (int) padding;
+		this.verticalLayoutGroupComponent.padding.left = (int) padding;
+		this.verticalLayoutGroupComponent.padding.right = (int) padding;
+
+		float spacing = padding;
+		this.verticalLayoutGroupComponent.spacing = spacing;
+
+		float over = Math.Abs(this.rectTransformComponent.offsetMax.y) + this.rectTransformComponent.offsetMin.y + this.verticalLayoutGroupComponent.padding.vertical;
+		float ove2 = this.verticalLayoutGroupComponent.spacing;
+		// One spacing is subtracted because there is a single gap between the text panel and the
+		// button panel.
+		float rest = this.screenHeightRes - (over + ove2);
+
+		this.textPanel.GetComponent<LayoutElement>().minHeight = (float) Math.Floor(rest * 87.5f / 100);
+		// The button panel takes the remainder, so the two heights add up exactly to rest.
+		this.buttonsPanel.GetComponent<LayoutElement>().minHeight = (float) Math.Floor(rest - this.textPanel.GetComponent<LayoutElement>().minHeight);
+
+		this.buttonsPanel.GetComponent<HorizontalLayoutGroup>().spacing = spacing;
+
+		int fontSizeText = 28;
+		int fontSizeButton = 28;
+
+		this.textPanelText.GetComponent<Text>().fontSize = fontSizeText;
+
+		this.buttonsPanelButtonA.transform.Find("ButtonsPanelButtonAText").gameObject.GetComponent<Text>().fontSize = fontSizeButton;
+
+		this.dialogPanelOffesetMax = this.rectTransformComponent.offsetMax;
+		this.dialogPanelOffesetMin = this.rectTransformComponent.offsetMin;
+	}
+
+	private float ShowMe(float deltaTime) {
+		this.transitionTime += deltaTime;
+		// The fade in starts after a 0.2 s delay and lasts 0.25 s. The timer resets only when
+		// alpha reaches 1.
+		if (this.canvasGroupComponent.alpha < 1f && this.transitionTime > 0.2f) {
+			float r = this.canvasGroupComponent.alpha + deltaTime * 4;
+			this.canvasGroupComponent.alpha = (r > 1) ? 1 : r;
+		}
+		if (this.canvasGroupComponent.alpha == 1f) {
+			this.transitionTime = 0f;
+		}
+		return this.canvasGroupComponent.alpha;
+	}
+
+	private float HideMe(float deltaTime) {
+		this.transitionTime += deltaTime;
+		// The fade out starts 0.6 s after the click and lasts 0.25 s.
+		if (this.canvasGroupComponent.alpha > 0f && this.transitionTime > 0.6f) {
+			float r = this.canvasGroupComponent.alpha - deltaTime * 4;
+			this.canvasGroupComponent.alpha = (r < 0) ? 0 : r;
+		}
+		if (this.canvasGroupComponent.alpha == 0f) {
+			this.transitionTime = 0f;
+		}
+		return this.canvasGroupComponent.alpha;
+	}
+
+	private void ResetMe() {
+		this.buttonsPanelButtonA.GetComponent<Button>().interactable = true;
+	}
+
+	private void ThrowMe() {
+		this.rectTransformComponent.offsetMax = new Vector2(9999, 9999);
+		this.rectTransformComponent.offsetMin = new Vector2(9999, 9999);
+	}
+
+	private void CatchMe() {
+		this.rectTransformComponent.offsetMax = this.dialogPanelOffesetMax;
+		this.rectTransformComponent.offsetMin = this.dialogPanelOffesetMin;
+	}
+
+	//
+	// UIElement methods
+	//
+	public bool NewInfo(string text) {
+		// A new notice is refused until the previous one has fully faded out.
+		if (this.status.getStasus() != UIElementStatusEnum.Idle) {
+			return false;
+		}
+
+		this.status.setStasus(UIElementStatusEnum.Working);
+		// The result is cleared so a stale OK is not read before the player presses the button.
+		this.result.setResult(UIJobResultEnum.Undefined);
+
+		this.ResetMe();
+
+		this.textPanelText.GetComponent<Text>().text = text;
+
+		this.flgShowMe = true;
+		this.flgTransitionCompleted = false;
+
+		return true;
+	}
+
+	/// <summary>
+	/// Always reports OK. The button is disabled at once, so a second click during the hide delay
+	/// has no effect.
+	/// </summary>
+	public void ManageAnswer() {
+		this.uiManager.playAudioUIClick();
+		this.result.setResult(UIJobResultEnum.OK);
+
+		this.buttonsPanelButtonA.GetComponent<Button>().interactable = false;
+
+		this.flgShowMe = false;
+		this.flgTransitionCompleted = false;
+	}
+
+	public UIElementStatusEnum getStatus() {
+		return this.status.getStasus();
+	}
+
+	public UIJobResultEnum getResult() {
+		return this.result.getResult();
+	}
+}
