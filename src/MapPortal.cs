@@ -33,11 +33,13 @@ public class MapPortal : MonoBehaviour {
 		
 		Constants.DECODE_PORTAL_HINT_DISTANCE.TryGetValue(this.gameObject.name, out portalHintDistance);
 		
-		// A hint is recorded once per portal name, and only while the UI is idle and no scene is
+		// A hint is recorded and shown once per portal name, only while the UI is idle and no scene is
 		// loading.
 		if(distance < portalHintDistance && uiManager.getStatus() == UIStatusEnum.Idle && !Flags.FLAG_SCENE_LOADING && !Core.getShowedPortalHintList().Contains(this.gameObject.name)) {
 			
 			Core.addShowedPortalHint(this.gameObject.name);
+
+			Core.Info(Constants.MAPPA_PORTAL_HINT_TEXT);
 
 		}
 		

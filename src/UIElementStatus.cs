@@ -1,4 +1,3 @@
-public enum UIElementStatusEnum { Idle, Working }
 
 /// <summary>
 /// Mutable holder for an element's Idle or Working state, shared between the element and whoever

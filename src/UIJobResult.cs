@@ -1,7 +1,6 @@
 /// <summary>
 /// Outcome of one UI job; Undefined marks a job that has not finished yet.
 /// </summary>
-public enum UIJobResultEnum { Undefined, OK, KO, YES, NO, EMPTY }
 
 public class UIJobResult {
 
