@@ -37,8 +37,6 @@ namespace UnityEngine
             return component;
         }
 
-        public T AddComponent<T>() where T : Component { return (T) Attach(typeof(T)); }
-
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 
         public bool CompareTag(string tag) { return this.tag == tag; }

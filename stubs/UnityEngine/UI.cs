@@ -8,7 +8,7 @@ namespace UnityEngine.UI
     public class Text : Component
     {
         public string text = string.Empty;
-        public Color color = Color.black;
+        public Color color;
         public int fontSize = 14;
     }
 
