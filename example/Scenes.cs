@@ -43,9 +43,10 @@ public static class Scenes
             camera.GetComponent<MapCamera>().targetObject = player;
             foreach (string portalName in Constants.DECODE_PORTAL_DISTANCE.Keys) {
                 GameObject portal = new GameObject(portalName, typeof(Animator), typeof(MapPortal));
-                portal.GetComponent<MapPortal>().sceneName = portalName.Substring("Portale ".Length);
-                portal.GetComponent<MapPortal>().targetObject = player;
-                portal.transform.position = PORTAL_POSITIONS[portal.GetComponent<MapPortal>().sceneName];
+                MapPortal mapPortal = portal.GetComponent<MapPortal>();
+                mapPortal.sceneName = portalName.Substring("Portale ".Length);
+                mapPortal.targetObject = player;
+                portal.transform.position = PORTAL_POSITIONS[mapPortal.sceneName];
             }
         } else {
             new GameObject("VentoAudioSource", typeof(AudioSource));
