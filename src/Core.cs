@@ -41,13 +41,25 @@ public static class Core {
 			
 			FileStream file = File.Open(Application.persistentDataPath + "/tridentum.dat", FileMode.Open);
 			
-			SavedData savedData = (SavedData) bf.Deserialize(file);
+			// A file that can't be read (corrupt, truncated or refused by the binder) is logged and
+			// the defaults stay in place; the next save overwrites it.
+			try {
 
-			file.Close();
+				SavedData savedData = (SavedData) bf.Deserialize(file);
 
-			// This replaces the whole dictionary, so after a load the keys are the ones that were
-			// saved, not the constructor defaults.
-			gameStatus.setQuizStatus(savedData.quizStatus);
+				// This replaces the whole dictionary, so after a load the keys are the ones that were
+				// saved, not the constructor defaults.
+				gameStatus.setQuizStatus(savedData.quizStatus);
+
+			} catch(Exception e) {
+
+				Debug.Log("[Core --> loadData()]: error while reading the saved data: " + e.Message);
+
+			} finally {
+
+				file.Close();
+
+			}
 
 		}
 

@@ -33,9 +33,9 @@ public class LevelPlayerController : MonoBehaviour
         // Input is ignored while a dialog is open or a scene is loading.
         if (Input.GetMouseButton(0) && uiManager.getStatus() == UIStatusEnum.Idle && !Flags.FLAG_SCENE_LOADING) {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-            // The return value is unchecked: with no 3D collider under the pointer, hit.point is
-            // zero and the player is pushed toward the origin.
-            Physics.Raycast(ray, out RaycastHit hit);
+            // With no 3D collider under the pointer there is no point to move toward, so the
+            // character stands.
+            if (!Physics.Raycast(ray, out RaycastHit hit)) { anim.SetBool("runAnimation", false); return; }
 
             Vector3 startPoint = new Vector3(transform.position.x, transform.position.y, 0);
             Vector3 endPoint = new Vector3(hit.point.x, hit.point.y, 0);

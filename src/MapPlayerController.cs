@@ -28,7 +28,8 @@ public class MapPlayerController : MonoBehaviour
     {
         if (Input.GetMouseButton(0) && uiManager.getStatus() == UIStatusEnum.Idle && !Flags.FLAG_SCENE_LOADING) {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-            Physics.Raycast(ray, out RaycastHit hit);
+            // With no 3D collider under the pointer there is no point to move toward.
+            if (!Physics.Raycast(ray, out RaycastHit hit)) return;
 
             Vector3 startPoint = new Vector3(transform.position.x, transform.position.y, 0);
             Vector3 endPoint = new Vector3(hit.point.x, hit.point.y, 0);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement; 
 
@@ -31,7 +32,7 @@ public class MapPortal : MonoBehaviour {
 
 		float portalHintDistance = 5.0f;
 		
-		Constants.DECODE_PORTAL_HINT_DISTANCE.TryGetValue(this.gameObject.name, out portalHintDistance);
+		portalHintDistance = Constants.DECODE_PORTAL_HINT_DISTANCE.GetValueOrDefault(this.gameObject.name, portalHintDistance);
 		
 		// A hint is recorded and shown once per portal name, only while the UI is idle and no scene is
 		// loading.
@@ -45,7 +46,7 @@ public class MapPortal : MonoBehaviour {
 		
 		float portalDistance = 2.75f;
 		
-		Constants.DECODE_PORTAL_DISTANCE.TryGetValue(this.gameObject.name, out portalDistance);
+		portalDistance = Constants.DECODE_PORTAL_DISTANCE.GetValueOrDefault(this.gameObject.name, portalDistance);
 
 		bool show = distance < portalDistance ? true : false;
 

@@ -83,8 +83,9 @@ public static class UIInterface {
 	}
 
 	private static void QuizOnceInfo(List<UIJobResultEnum> resultLists) {
-		// Calls back without Close, so orientation is not restored on this path.
-		callback(result);
+		// Closes like the other sequences, so the quiz result is handed on once the orientation is
+		// restored.
+		Close();
 	}
 
 	/*

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 
@@ -11,20 +12,19 @@ public static class Util
     // shuffle list
     public static void Shuffle<T>(this IList<T> list)
     {
-        RNGCryptoServiceProvider provider = new RNGCryptoServiceProvider();
+        using RNGCryptoServiceProvider provider = new RNGCryptoServiceProvider();
         int n = list.Count;
 
         while (n > 1)
         {
-            byte[] box = new byte[1];
+            byte[] box = new byte[4];
 
-            // Rejection sampling: bytes at or above n × (255 / n) are discarded so that k = byte %
-            // n has no modulo bias. One byte limits the list to 255 items; with more, n × (255 /
-            // n) is 0 and the loop never ends.
+            // Rejection sampling: draws at or above n × (uint.MaxValue / n) are discarded so that
+            // k = draw % n has no modulo bias. Four bytes make a draw, so any list length works.
             do provider.GetBytes(box);
-            while (!(box[0] < n * (byte.MaxValue / n)));
+            while (!(BitConverter.ToUInt32(box, 0) < n * (uint.MaxValue / n)));
 
-            int k = box[0] % n;
+            int k = (int) (BitConverter.ToUInt32(box, 0) % n);
             n--;
             T value = list[k];
             list[k] = list[n];

@@ -17,8 +17,6 @@ static class Game
     // then walks up to the castle's portal, closes its hint and enters
     public const string TO_CASTLE = TO_MAP + "\nhold 360 1280 2\nwait 3\nclick InfoPanel A\nwait 3\ntap Portale Castello Buonconsiglio";
 
-    public static string errors;
-
     [ModuleInitializer]
     internal static void UseTemporaryDataFolder()
     {
@@ -35,17 +33,15 @@ static class Game
     // command (that block starts with the command).
     public static string[] Play(string dataFolder, string commands)
     {
-        ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+        ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
         start.ArgumentList.Add(typeof(Scenes).Assembly.Location);
         start.ArgumentList.Add("--data");
         start.ArgumentList.Add(dataFolder);
         using Process process = Process.Start(start);
         process.StandardInput.Write(commands + "\n");
         process.StandardInput.Close();
-        var errorText = process.StandardError.ReadToEndAsync();
         string output = process.StandardOutput.ReadToEnd();
         process.WaitForExit();
-        errors = errorText.Result;
         return output.Split("\n> ");
     }
 

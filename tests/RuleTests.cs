@@ -1,8 +1,11 @@
-// The rules the jobs rest on: the UI's one job at a time, grading after the shuffle, the tap
-// length, the quiz declined, and the saved data's allowed types.
+// The rules the jobs rest on: the UI's one job at a time, a quiz sequence closing the UI,
+// grading after the shuffle, shuffles of any length, the tap length, the portals' default
+// distances, the quiz declined, and the saved data's allowed types.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -31,6 +34,25 @@ public class RuleTests
     }
 
     [Fact]
+    public void AQuizSequenceClosesTheUIBeforeItHandsOnTheResult()
+    {
+        Game.Load(Constants.PALAZZO_THUN_SCENE_NAME);
+        RectTransform background = (RectTransform) GameObject.Find("BackgroundPanel").transform;
+        UIInterfaceResult result = null;
+        bool closed = false;
+        UIInterface.Quiz("?", new List<QuizQuestion> { new QuizQuestion(new[] { "?", "a", "b", "c", "d", "1" }) }, "!", quizResult => { result = quizResult; closed = background.offsetMax.x == 9999f; });
+        PlayerLoop.Run(2f);
+        GameObject.Find("DialogPanel").GetComponent<DialogPanelManager>().ManageAnswer(2);
+        PlayerLoop.Run(2f);
+        GameObject.Find("QuestionPanel").GetComponent<QuestionPanelManager>().ManageAnswer(1);
+        PlayerLoop.Run(8f);
+        GameObject.Find("InfoPanel").GetComponent<InfoPanelManager>().ManageAnswer();
+        PlayerLoop.Run(2f);
+        Assert.Equal(UIInterfaceResultTypeEnum.Quiz, result.getResultType());
+        Assert.True(closed);
+    }
+
+    [Fact]
     public void QuestionPanelGradesTheButtonThatHoldsTheRightAnswerAfterTheShuffle()
     {
         Game.Load(Constants.PALAZZO_THUN_SCENE_NAME);
@@ -50,6 +72,14 @@ public class RuleTests
     }
 
     [Fact]
+    public async Task ShuffleEndsOnListsLongerThan255Items()
+    {
+        List<int> items = Enumerable.Range(0, 300).ToList();
+        Task shuffle = Task.Run(() => items.Shuffle());
+        Assert.Same(shuffle, await Task.WhenAny(shuffle, Task.Delay(10000)));
+    }
+
+    [Fact]
     public void APortalPressedLongerThanHalfASecondIsNotEntered()
     {
         Game.Load(Constants.MAPPA_SCENE_NAME);
@@ -64,6 +94,19 @@ public class RuleTests
     }
 
     [Fact]
+    public void APortalMissingFromTheDistanceTablesOpensAndHintsAtTheDefaultDistances()
+    {
+        Game.Load(Constants.MAPPA_SCENE_NAME);
+        GameObject player = GameObject.Find("Player");
+        GameObject portal = new GameObject("Portale Torre Vanga", typeof(Animator), typeof(MapPortal));
+        portal.GetComponent<MapPortal>().targetObject = player;
+        portal.transform.position = player.transform.position + new Vector3(2f, 0f, 0f);
+        PlayerLoop.Run(0.1f);
+        Assert.True(portal.GetComponent<Animator>().GetBool("runAnimation"));
+        Assert.Contains("Portale Torre Vanga", Core.getShowedPortalHintList());
+    }
+
+    [Fact]
     public void DeclinedQuizRestoresTheVolumesAndSavesNothing()
     {
         string dataFolder = Game.NewDataFolder();
@@ -75,12 +118,13 @@ public class RuleTests
     }
 
     [Fact]
-    public void SavedDataHoldingATypeOutsideTheAllowedSetIsRefused()
+    public void SavedDataHoldingATypeOutsideTheAllowedSetIsRefusedAndTheGameGoesOnWithoutIt()
     {
         string dataFolder = Game.NewDataFolder();
         using (FileStream file = File.Create(Path.Combine(dataFolder, "tridentum.dat")))
             new BinaryFormatter().Serialize(file, new List<Version> { new Version(1, 0) });
-        Game.Play(dataFolder, "wait 4");
-        Assert.Contains("SerializationException: Unexpected type in saved data", Game.errors);
+        string[] shown = Game.Play(dataFolder, Game.TO_MAP + "\ntap StatsIcon\nwait 2");
+        Assert.Contains("Unexpected type in saved data", shown[1]);
+        Assert.Contains("Castello Buonconsiglio  0 / 0", shown[^1]);
     }
 }
