@@ -53,7 +53,7 @@ public class BackgroundPanelManager : UnityEngine.MonoBehaviour, UIElement {
 			this.flgTransitionCompleted = (alpha == 1f ? true : false);
 			if (this.flgTransitionCompleted == true) {
 				// Going Idle here lets HideBackground be accepted as soon as the fade in ends.
-				this.status.setStasus(UIElementStatusEnum.Idle);
+				this.status.setStatus(UIElementStatusEnum.Idle);
 			}
 		}
 		else {
@@ -62,7 +62,7 @@ public class BackgroundPanelManager : UnityEngine.MonoBehaviour, UIElement {
 			if (this.flgTransitionCompleted == true) {
 				// At alpha 0 the panel is moved away so it no longer covers or blocks the screen.
 				this.ThrowMe();
-				this.status.setStasus(UIElementStatusEnum.Idle);
+				this.status.setStatus(UIElementStatusEnum.Idle);
 			}
 		}
 	}
@@ -104,11 +104,11 @@ public class BackgroundPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	//
 	public bool ShowBackground() {
 		// A call made while a fade is running is refused. The caller must retry.
-		if (this.status.getStasus() != UIElementStatusEnum.Idle) {
+		if (this.status.getStatus() != UIElementStatusEnum.Idle) {
 			return false;
 		}
 
-		this.status.setStasus(UIElementStatusEnum.Working);
+		this.status.setStatus(UIElementStatusEnum.Working);
 
 		this.flgShowMe = true;
 		this.flgTransitionCompleted = false;
@@ -117,11 +117,11 @@ public class BackgroundPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	}
 
 	public bool HideBackground() {
-		if (this.status.getStasus() != UIElementStatusEnum.Idle) {
+		if (this.status.getStatus() != UIElementStatusEnum.Idle) {
 			return false;
 		}
 
-		this.status.setStasus(UIElementStatusEnum.Working);
+		this.status.setStatus(UIElementStatusEnum.Working);
 
 		this.flgShowMe = false;
 		this.flgTransitionCompleted = false;
@@ -130,7 +130,7 @@ public class BackgroundPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	}
 
 	public UIElementStatusEnum getStatus() {
-		return this.status.getStasus();
+		return this.status.getStatus();
 	}
 
 	public UIJobResultEnum getResult() {

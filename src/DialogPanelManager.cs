@@ -80,7 +80,7 @@ public class DialogPanelManager : UnityEngine.MonoBehaviour, UIElement {
 			this.flgTransitionCompleted = (alpha == 0f ? true : false);
 			if (this.flgTransitionCompleted == true) {
 				this.ThrowMe();
-				this.status.setStasus(UIElementStatusEnum.Idle);
+				this.status.setStatus(UIElementStatusEnum.Idle);
 			}
 		}
 	}
@@ -181,11 +181,11 @@ public class DialogPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	//
 	public bool NewDialog(string text) {
 		// A new dialog is refused until the previous one has fully faded out.
-		if (this.status.getStasus() != UIElementStatusEnum.Idle) {
+		if (this.status.getStatus() != UIElementStatusEnum.Idle) {
 			return false;
 		}
 
-		this.status.setStasus(UIElementStatusEnum.Working);
+		this.status.setStatus(UIElementStatusEnum.Working);
 		// The result is cleared so an answer from an earlier dialog cannot be read as this one's.
 		this.result.setResult(UIJobResultEnum.Undefined);
 
@@ -220,7 +220,7 @@ public class DialogPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	}
 
 	public UIElementStatusEnum getStatus() {
-		return this.status.getStasus();
+		return this.status.getStatus();
 	}
 
 	public UIJobResultEnum getResult() {

@@ -76,7 +76,7 @@ public class InfoPanelManager : UnityEngine.MonoBehaviour, UIElement {
 			this.flgTransitionCompleted = (alpha == 0f ? true : false);
 			if (this.flgTransitionCompleted == true) {
 				this.ThrowMe();
-				this.status.setStasus(UIElementStatusEnum.Idle);
+				this.status.setStatus(UIElementStatusEnum.Idle);
 			}
 		}
 	}
@@ -170,11 +170,11 @@ public class InfoPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	//
 	public bool NewInfo(string text) {
 		// A new notice is refused until the previous one has fully faded out.
-		if (this.status.getStasus() != UIElementStatusEnum.Idle) {
+		if (this.status.getStatus() != UIElementStatusEnum.Idle) {
 			return false;
 		}
 
-		this.status.setStasus(UIElementStatusEnum.Working);
+		this.status.setStatus(UIElementStatusEnum.Working);
 		// The result is cleared so a stale OK is not read before the player presses the button.
 		this.result.setResult(UIJobResultEnum.Undefined);
 
@@ -203,7 +203,7 @@ public class InfoPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	}
 
 	public UIElementStatusEnum getStatus() {
-		return this.status.getStasus();
+		return this.status.getStatus();
 	}
 
 	public UIJobResultEnum getResult() {

@@ -91,7 +91,7 @@ public class MainMenuPanelManager : UnityEngine.MonoBehaviour, UIElement {
 			this.flgTransitionCompleted = (alpha == 0f ? true : false);
 			if (this.flgTransitionCompleted == true) {
 				this.ThrowMe();
-				this.status.setStasus(UIElementStatusEnum.Idle);
+				this.status.setStatus(UIElementStatusEnum.Idle);
 			}
 		}
 	}
@@ -195,11 +195,11 @@ public class MainMenuPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	//
 	public bool NewMainMenu() {
 		// A new menu is refused until the previous one has fully faded out.
-		if (this.status.getStasus() != UIElementStatusEnum.Idle) {
+		if (this.status.getStatus() != UIElementStatusEnum.Idle) {
 			return false;
 		}
 
-		this.status.setStasus(UIElementStatusEnum.Working);
+		this.status.setStatus(UIElementStatusEnum.Working);
 		// The result is cleared so a choice from an earlier menu cannot leak into this one.
 		this.result.setResult(UIJobResultEnum.Undefined);
 
@@ -231,7 +231,7 @@ public class MainMenuPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	}
 
 	public UIElementStatusEnum  getStatus() {
-		return this.status.getStasus();
+		return this.status.getStatus();
 	}
 
 	public UIJobResultEnum  getResult() {

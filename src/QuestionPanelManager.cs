@@ -139,7 +139,7 @@ public class QuestionPanelManager : MonoBehaviour, UIElement
                     ThrowMe();
                     // Idle is reached only once alpha is 0, so NewQuestion is refused until the
                     // fade-out ends.
-                    status.setStasus(UIElementStatusEnum.Idle);
+                    status.setStatus(UIElementStatusEnum.Idle);
                 }
             }
         }
@@ -257,9 +257,9 @@ public class QuestionPanelManager : MonoBehaviour, UIElement
 
     public bool NewQuestion(QuizQuestion question)
     {
-        if (status.getStasus() != UIElementStatusEnum.Idle) { return false; }
+        if (status.getStatus() != UIElementStatusEnum.Idle) { return false; }
 
-        status.setStasus(UIElementStatusEnum.Working);
+        status.setStatus(UIElementStatusEnum.Working);
         result.setResult(UIJobResultEnum.Undefined);
         currentQuestion = question;
         // This undoes ManageAnswer and GiveResult: it re-enables the buttons, restores the
@@ -391,6 +391,6 @@ public class QuestionPanelManager : MonoBehaviour, UIElement
         flgTransitionCompleted = false;
     }
 
-    public UIElementStatusEnum getStatus() { return status.getStasus(); }
+    public UIElementStatusEnum getStatus() { return status.getStatus(); }
     public UIJobResultEnum getResult() { return result.getResult(); }
 }

@@ -133,7 +133,7 @@ public class StatsPanelManager : MonoBehaviour, UIElement {
 			// refused until then.
 			if(flgTransitionCompleted) {
 				ThrowMe();
-				status.setStasus(UIElementStatusEnum.Idle);
+				status.setStatus(UIElementStatusEnum.Idle);
 			}
 		}
 	}
@@ -280,8 +280,8 @@ public class StatsPanelManager : MonoBehaviour, UIElement {
 	public bool NewStats(Dictionary<string, List<UIJobResultEnum>> quizStatus) {
 		// Refuses a new request while a previous one is still showing or fading; the caller gets
 		// false.
-		if(status.getStasus() != UIElementStatusEnum.Idle) { return false; }
-		status.setStasus(UIElementStatusEnum.Working);
+		if(status.getStatus() != UIElementStatusEnum.Idle) { return false; }
+		status.setStatus(UIElementStatusEnum.Working);
 		result.setResult(UIJobResultEnum.Undefined);
 
 		String placeName;
@@ -368,7 +368,7 @@ public class StatsPanelManager : MonoBehaviour, UIElement {
 		++
 	*/
 	public UIElementStatusEnum getStatus() {
-		return status.getStasus();
+		return status.getStatus();
 	}
 
 	/*

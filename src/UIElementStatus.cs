@@ -6,7 +6,7 @@
 public class UIElementStatus {
 
 	// Local variables
-	private UIElementStatusEnum stasus;
+	private UIElementStatusEnum status;
 
 	/*
 		++
@@ -14,7 +14,7 @@ public class UIElementStatus {
 		++
 	*/
 	public UIElementStatus(UIElementStatusEnum initStatus) {
-		this.stasus = initStatus;
+		this.status = initStatus;
 	}
 
 	/*
@@ -22,12 +22,12 @@ public class UIElementStatus {
 		++ GETTER AND SETTER
 		++
 	*/
-	public UIElementStatusEnum getStasus() {
-		return this.stasus;
+	public UIElementStatusEnum getStatus() {
+		return this.status;
 	}
 
-	public void setStasus(UIElementStatusEnum newStatus) {
-		this.stasus = newStatus;
+	public void setStatus(UIElementStatusEnum newStatus) {
+		this.status = newStatus;
 	}
 
 }
