@@ -11,8 +11,8 @@ public class BackgroundPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	private RectTransform rectTransformComponent;
 	private CanvasGroup canvasGroupComponent;
 
-	private Vector2 backgroundPanelOffesetMax;
-	private Vector2 backgroundPanelOffesetMin;
+	private Vector2 backgroundPanelOffsetMax;
+	private Vector2 backgroundPanelOffsetMin;
 
 	private int screenHeightRes;
 	private int screenWidthRes;
@@ -30,8 +30,8 @@ public class BackgroundPanelManager : UnityEngine.MonoBehaviour, UIElement {
 
 		// Save the offsets set in the editor before ThrowMe overwrites them. CatchMe restores
 		// these saved values.
-		this.backgroundPanelOffesetMax = this.rectTransformComponent.offsetMax;
-		this.backgroundPanelOffesetMin = this.rectTransformComponent.offsetMin;
+		this.backgroundPanelOffsetMax = this.rectTransformComponent.offsetMax;
+		this.backgroundPanelOffsetMin = this.rectTransformComponent.offsetMin;
 
 		// Takes the longer side as the height and the shorter as the width, so the values read as
 		// portrait whichever way the device reports its resolution.
@@ -95,8 +95,8 @@ public class BackgroundPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	}
 
 	private void CatchMe() {
-		this.rectTransformComponent.offsetMax = this.backgroundPanelOffesetMax;
-		this.rectTransformComponent.offsetMin = this.backgroundPanelOffesetMin;
+		this.rectTransformComponent.offsetMax = this.backgroundPanelOffsetMax;
+		this.rectTransformComponent.offsetMin = this.backgroundPanelOffsetMin;
 	}
 
 	//

@@ -21,8 +21,8 @@ public class DialogPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	private GameObject buttonsPanelButtonA;
 	private GameObject buttonsPanelButtonB;
 
-	private Vector2 dialogPanelOffesetMax;
-	private Vector2 dialogPanelOffesetMin;
+	private Vector2 dialogPanelOffsetMax;
+	private Vector2 dialogPanelOffsetMin;
 
 	private ColorBlock defaultButtonsColors;
 	private Color defaultButtonsTextColor;
@@ -130,8 +130,8 @@ public class DialogPanelManager : UnityEngine.MonoBehaviour, UIElement {
 		this.buttonsPanelButtonB.transform.Find("ButtonsPanelButtonBText").gameObject.GetComponent<Text>().fontSize = fontSizeButton;
 
 		// Saved only after the layout is set, so CatchMe restores the scaled insets.
-		this.dialogPanelOffesetMax = this.rectTransformComponent.offsetMax;
-		this.dialogPanelOffesetMin = this.rectTransformComponent.offsetMin;
+		this.dialogPanelOffsetMax = this.rectTransformComponent.offsetMax;
+		this.dialogPanelOffsetMin = this.rectTransformComponent.offsetMin;
 	}
 
 	private float ShowMe(float deltaTime) {
@@ -172,8 +172,8 @@ public class DialogPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	}
 
 	private void CatchMe() {
-		this.rectTransformComponent.offsetMax = this.dialogPanelOffesetMax;
-		this.rectTransformComponent.offsetMin = this.dialogPanelOffesetMin;
+		this.rectTransformComponent.offsetMax = this.dialogPanelOffsetMax;
+		this.rectTransformComponent.offsetMin = this.dialogPanelOffsetMin;
 	}
 
 	//

@@ -20,8 +20,8 @@ public class InfoPanelManager : UnityEngine.MonoBehaviour, UIElement {
 
 	private GameObject buttonsPanelButtonA;
 
-	private Vector2 dialogPanelOffesetMax;
-	private Vector2 dialogPanelOffesetMin;
+	private Vector2 dialogPanelOffsetMax;
+	private Vector2 dialogPanelOffsetMin;
 
 	private ColorBlock defaultButtonsColors;
 	private Color defaultButtonsTextColor;
@@ -120,8 +120,8 @@ public class InfoPanelManager : UnityEngine.MonoBehaviour, UIElement {
 
 		this.buttonsPanelButtonA.transform.Find("ButtonsPanelButtonAText").gameObject.GetComponent<Text>().fontSize = fontSizeButton;
 
-		this.dialogPanelOffesetMax = this.rectTransformComponent.offsetMax;
-		this.dialogPanelOffesetMin = this.rectTransformComponent.offsetMin;
+		this.dialogPanelOffsetMax = this.rectTransformComponent.offsetMax;
+		this.dialogPanelOffsetMin = this.rectTransformComponent.offsetMin;
 	}
 
 	private float ShowMe(float deltaTime) {
@@ -161,8 +161,8 @@ public class InfoPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	}
 
 	private void CatchMe() {
-		this.rectTransformComponent.offsetMax = this.dialogPanelOffesetMax;
-		this.rectTransformComponent.offsetMin = this.dialogPanelOffesetMin;
+		this.rectTransformComponent.offsetMax = this.dialogPanelOffsetMax;
+		this.rectTransformComponent.offsetMin = this.dialogPanelOffsetMin;
 	}
 
 	//

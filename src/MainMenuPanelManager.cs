@@ -25,8 +25,8 @@ public class MainMenuPanelManager : UnityEngine.MonoBehaviour, UIElement {
 
 	private GameObject footerPanelText;
 
-	private Vector2 dialogPanelOffesetMax;
-	private Vector2 dialogPanelOffesetMin;
+	private Vector2 dialogPanelOffsetMax;
+	private Vector2 dialogPanelOffsetMin;
 
 	private ColorBlock defaultButtonsColors;
 	private Color defaultButtonsTextColor;
@@ -143,8 +143,8 @@ public class MainMenuPanelManager : UnityEngine.MonoBehaviour, UIElement {
 
 		this.footerPanelText.GetComponent<Text>().fontSize = fontSizeText;
 
-		this.dialogPanelOffesetMax = this.rectTransformComponent.offsetMax;
-		this.dialogPanelOffesetMin = this.rectTransformComponent.offsetMin;
+		this.dialogPanelOffsetMax = this.rectTransformComponent.offsetMax;
+		this.dialogPanelOffsetMin = this.rectTransformComponent.offsetMin;
 	}
 
 	private float ShowMe(float deltaTime) {
@@ -186,8 +186,8 @@ public class MainMenuPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	}
 
 	private void CatchMe() {
-		this.rectTransformComponent.offsetMax = this.dialogPanelOffesetMax;
-		this.rectTransformComponent.offsetMin = this.dialogPanelOffesetMin;
+		this.rectTransformComponent.offsetMax = this.dialogPanelOffsetMax;
+		this.rectTransformComponent.offsetMin = this.dialogPanelOffsetMin;
 	}
 
 	//

@@ -37,8 +37,8 @@ public class QuestionPanelManager : MonoBehaviour, UIElement
     private GameObject buttonsPanelButtonC;
     private GameObject buttonsPanelButtonD;
 
-    private Vector2 questionPanelOffesetMax;
-    private Vector2 questionPanelOffesetMin;
+    private Vector2 questionPanelOffsetMax;
+    private Vector2 questionPanelOffsetMin;
     private ColorBlock defaultButtonsColors;
     private Color defaultButtonsTextColor;
 
@@ -194,8 +194,8 @@ public class QuestionPanelManager : MonoBehaviour, UIElement
 
         // Saves the computed offsets so CatchMe can restore them after ThrowMe has moved the panel
         // off-screen.
-        questionPanelOffesetMax = rectTransformComponent.offsetMax;
-        questionPanelOffesetMin = rectTransformComponent.offsetMin;
+        questionPanelOffsetMax = rectTransformComponent.offsetMax;
+        questionPanelOffsetMin = rectTransformComponent.offsetMin;
     }
 
     private float ShowMe(float deltaTime)
@@ -251,8 +251,8 @@ public class QuestionPanelManager : MonoBehaviour, UIElement
 
     private void CatchMe()
     {
-        rectTransformComponent.offsetMax = questionPanelOffesetMax;
-        rectTransformComponent.offsetMin = questionPanelOffesetMin;
+        rectTransformComponent.offsetMax = questionPanelOffsetMax;
+        rectTransformComponent.offsetMin = questionPanelOffsetMin;
     }
 
     public bool NewQuestion(QuizQuestion question)

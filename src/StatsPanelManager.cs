@@ -44,8 +44,8 @@ public class StatsPanelManager : MonoBehaviour, UIElement {
 	private GameObject buttonsPanelButtonA;
 
 	// Ui references
-	private Vector2 dialogPanelOffesetMax;
-	private Vector2 dialogPanelOffesetMin;
+	private Vector2 dialogPanelOffsetMax;
+	private Vector2 dialogPanelOffsetMin;
 	private ColorBlock defaultButtonsColors;
 	private Color defaultButtonsTextColor;
 
@@ -209,8 +209,8 @@ public class StatsPanelManager : MonoBehaviour, UIElement {
 		buttonsPanelButtonA.transform.Find("ButtonsPanelButtonAText").gameObject.GetComponent<Text>().fontSize = textFontSizeB;
 
 		// Saved for CatchMe; this has to come after the offsets above are computed.
-		dialogPanelOffesetMax = rectTransformComponent.offsetMax;
-		dialogPanelOffesetMin = rectTransformComponent.offsetMin;
+		dialogPanelOffsetMax = rectTransformComponent.offsetMax;
+		dialogPanelOffsetMin = rectTransformComponent.offsetMin;
 	}
 
 	/*
@@ -268,8 +268,8 @@ public class StatsPanelManager : MonoBehaviour, UIElement {
 		++
 	*/
 	private void CatchMe() {
-		rectTransformComponent.offsetMax = dialogPanelOffesetMax;
-		rectTransformComponent.offsetMin = dialogPanelOffesetMin;
+		rectTransformComponent.offsetMax = dialogPanelOffsetMax;
+		rectTransformComponent.offsetMin = dialogPanelOffsetMin;
 	}
 
 	/*

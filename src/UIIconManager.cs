@@ -15,8 +15,8 @@ public class UIIconManager : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 	private CanvasGroup canvasGroupComponent;
 
 	// Ui references
-	private Vector2 dialogPanelOffesetMax;
-	private Vector2 dialogPanelOffesetMin;
+	private Vector2 dialogPanelOffsetMax;
+	private Vector2 dialogPanelOffsetMin;
 
 	// Local variables
 	private int screenHeightRes;
@@ -112,8 +112,8 @@ public class UIIconManager : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 			break;
 		}
 
-		dialogPanelOffesetMax = rectTransformComponent.offsetMax;
-		dialogPanelOffesetMin = rectTransformComponent.offsetMin;
+		dialogPanelOffsetMax = rectTransformComponent.offsetMax;
+		dialogPanelOffsetMin = rectTransformComponent.offsetMin;
 	}
 
 	/*
@@ -132,8 +132,8 @@ public class UIIconManager : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 		++
 	*/
 	private void CatchMe() {
-		rectTransformComponent.offsetMax = dialogPanelOffesetMax;
-		rectTransformComponent.offsetMin = dialogPanelOffesetMin;
+		rectTransformComponent.offsetMax = dialogPanelOffsetMax;
+		rectTransformComponent.offsetMin = dialogPanelOffsetMin;
 	}
 
 	/*
