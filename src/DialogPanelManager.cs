@@ -93,10 +93,10 @@ public class DialogPanelManager : UnityEngine.MonoBehaviour, UIElement {
 		// 75 top and bottom, 37 left and right, and padding and spacing are 45. The space left is
 		// 1920-(75+75+90+45)=1635, giving the text panel floor(1635*0.875)=1430 and the buttons
 		// 205.
-		float offestVal = (float) Math.Floor(100f * this.screenHeightRes / 1280f / 2f);
-		float offestWidth = (float) Math.Floor(50f * this.screenWidthRes / 720f / 2f);
-		this.rectTransformComponent.offsetMax = new Vector2(-offestWidth, -offestVal);
-		this.rectTransformComponent.offsetMin = new Vector2(offestWidth, offestVal);
+		float offsetHeight = (float) Math.Floor(100f * this.screenHeightRes / 1280f / 2f);
+		float offsetWidth = (float) Math.Floor(50f * this.screenWidthRes / 720f / 2f);
+		this.rectTransformComponent.offsetMax = new Vector2(-offsetWidth, -offsetHeight);
+		this.rectTransformComponent.offsetMin = new Vector2(offsetWidth, offsetHeight);
 
 		float padding = (float) Math.Floor(30f * this.screenHeightRes / 1280f);
 		this.verticalLayoutGroupComponent.padding.top = (int) padding;
@@ -110,8 +110,8 @@ public class DialogPanelManager : UnityEngine.MonoBehaviour, UIElement {
 		// The text panel and buttons panel have one gap between them, so only one spacing is
 		// subtracted.
 		float over = Math.Abs(this.rectTransformComponent.offsetMax.y) + this.rectTransformComponent.offsetMin.y + this.verticalLayoutGroupComponent.padding.vertical;
-		float ove2 = this.verticalLayoutGroupComponent.spacing;
-		float rest = this.screenHeightRes - (over + ove2);
+		float spaces = this.verticalLayoutGroupComponent.spacing;
+		float rest = this.screenHeightRes - (over + spaces);
 
 		this.textPanel.GetComponent<LayoutElement>().minHeight = (float) Math.Floor(rest * 87.5f / 100);
 		// The buttons panel gets whatever remains after flooring, so the two heights add up

@@ -87,10 +87,10 @@ public class InfoPanelManager : UnityEngine.MonoBehaviour, UIElement {
 	private void AdjustToScreenSize() {
 		// Uses the same scaling as the dialog. For example, on 1920x1080: insets of 75 and 37 and
 		// padding of 45 leave 1635, which is split 1430 for the text and 205 for the button.
-		float offestVal = (float) Math.Floor(100f * this.screenHeightRes / 1280f / 2f);
-		float offestWidth = (float) Math.Floor(50f * this.screenWidthRes / 720f / 2f);
-		this.rectTransformComponent.offsetMax = new Vector2(-offestWidth, -offestVal);
-		this.rectTransformComponent.offsetMin = new Vector2(offestWidth, offestVal);
+		float offsetHeight = (float) Math.Floor(100f * this.screenHeightRes / 1280f / 2f);
+		float offsetWidth = (float) Math.Floor(50f * this.screenWidthRes / 720f / 2f);
+		this.rectTransformComponent.offsetMax = new Vector2(-offsetWidth, -offsetHeight);
+		this.rectTransformComponent.offsetMin = new Vector2(offsetWidth, offsetHeight);
 
 		float padding = (float) Math.Floor(30f * this.screenHeightRes / 1280f);
 		this.verticalLayoutGroupComponent.padding.top = (int) padding;
@@ -102,10 +102,10 @@ public class InfoPanelManager : UnityEngine.MonoBehaviour, UIElement {
 		this.verticalLayoutGroupComponent.spacing = spacing;
 
 		float over = Math.Abs(this.rectTransformComponent.offsetMax.y) + this.rectTransformComponent.offsetMin.y + this.verticalLayoutGroupComponent.padding.vertical;
-		float ove2 = this.verticalLayoutGroupComponent.spacing;
+		float spaces = this.verticalLayoutGroupComponent.spacing;
 		// One spacing is subtracted because there is a single gap between the text panel and the
 		// button panel.
-		float rest = this.screenHeightRes - (over + ove2);
+		float rest = this.screenHeightRes - (over + spaces);
 
 		this.textPanel.GetComponent<LayoutElement>().minHeight = (float) Math.Floor(rest * 87.5f / 100);
 		// The button panel takes the remainder, so the two heights add up exactly to rest.

@@ -103,10 +103,10 @@ public class MainMenuPanelManager : UnityEngine.MonoBehaviour, UIElement {
 		// The inset is much larger than the dialog's, so the menu is shorter. For example, on
 		// 1920x1080: the inset is 405 top and bottom and padding is 45, which leaves
 		// 1920-(405+405+90+90)=930 for the panels.
-		float offestVal = (float) Math.Floor(540f * this.screenHeightRes / 1280f / 2f);
-		float offestWidth = (float) Math.Floor(50f * this.screenWidthRes / 720f / 2f);
-		this.rectTransformComponent.offsetMax = new Vector2(-offestWidth, -offestVal);
-		this.rectTransformComponent.offsetMin = new Vector2(offestWidth, offestVal);
+		float offsetHeight = (float) Math.Floor(540f * this.screenHeightRes / 1280f / 2f);
+		float offsetWidth = (float) Math.Floor(50f * this.screenWidthRes / 720f / 2f);
+		this.rectTransformComponent.offsetMax = new Vector2(-offsetWidth, -offsetHeight);
+		this.rectTransformComponent.offsetMin = new Vector2(offsetWidth, offsetHeight);
 
 		float padding = (float) Math.Floor(30f * this.screenHeightRes / 1280f);
 		this.verticalLayoutGroupComponent.padding.top = (int) padding;
@@ -119,8 +119,8 @@ public class MainMenuPanelManager : UnityEngine.MonoBehaviour, UIElement {
 
 		float over = Math.Abs(this.rectTransformComponent.offsetMax.y) + this.rectTransformComponent.offsetMin.y + this.verticalLayoutGroupComponent.padding.vertical;
 		// Three stacked panels have two gaps between them, so the spacing is subtracted twice.
-		float ove2 = this.verticalLayoutGroupComponent.spacing * 2;
-		float rest = this.screenHeightRes - (over + ove2);
+		float spaces = this.verticalLayoutGroupComponent.spacing * 2;
+		float rest = this.screenHeightRes - (over + spaces);
 
 		// Continuing the example, the buttons get floor(930*0.75)=697, and the title and footer
 		// each get floor(233/2)=116. Because of the flooring, the three heights can add up to 1
