@@ -9,7 +9,7 @@ public static class QuizQuestionList {
 
 	private static List<string[]> initQuizQuestioList;
 
-	private static List<QuizQuesionWrapper> quizQuestionWrapperList;
+	private static List<QuizQuestionWrapper> quizQuestionWrapperList;
 
 	static QuizQuestionList() {
 
@@ -81,7 +81,7 @@ public static class QuizQuestionList {
 		initQuizQuestioList.Add(new string[] { "1", "Palazzo Thun", "Quale fra i seguenti membri della famiglia Thun non è stato principe vescovo di Trento?", "Joseph Maria", "Sigismondo Alfonso", "Domenico Antonio", "Pietro Vigilio", "1" });
 		initQuizQuestioList.Add(new string[] { "1", "Palazzo Thun", "In origine, qual era il nome della famiglia Thun?", "Tono", "Tuono", "Thuner", "Thunese", "1" });
 		
-		quizQuestionWrapperList = new List<QuizQuesionWrapper>();
+		quizQuestionWrapperList = new List<QuizQuestionWrapper>();
 		
 		// Fields 2 to 7 go to QuizQuestion in their stored order. Their meaning is decided there.
 		foreach(String[] quizQuestionArray in initQuizQuestioList) {
@@ -96,7 +96,7 @@ public static class QuizQuestionList {
 			// 1 that Core.Quiz asks for.
 			Int32.TryParse(quizQuestionArray[0], out difficulty);
 
-			QuizQuesionWrapper quizQuestionWrapper = new QuizQuesionWrapper(difficulty, quizQuestionArray[1], quizQuestion);
+			QuizQuestionWrapper quizQuestionWrapper = new QuizQuestionWrapper(difficulty, quizQuestionArray[1], quizQuestion);
 
 			quizQuestionWrapperList.Add(quizQuestionWrapper);
 			
@@ -108,15 +108,15 @@ public static class QuizQuestionList {
 		
 		// Shuffling a copy leaves the static pool unchanged between calls, and each call draws a
 		// different random subset.
-		List<QuizQuesionWrapper> quizQuestionWrapperListCopy = new List<QuizQuesionWrapper>(quizQuestionWrapperList);
+		List<QuizQuestionWrapper> quizQuestionWrapperListCopy = new List<QuizQuestionWrapper>(quizQuestionWrapperList);
 		
-		Util.Shuffle<QuizQuesionWrapper>(quizQuestionWrapperListCopy);
+		Util.Shuffle<QuizQuestionWrapper>(quizQuestionWrapperListCopy);
 		
 		int cnt = 0;
 
 		List<QuizQuestion> quizQuestionList = new List<QuizQuestion>();
 
-		foreach(QuizQuesionWrapper quizQuestionWrapper in quizQuestionWrapperListCopy) {
+		foreach(QuizQuestionWrapper quizQuestionWrapper in quizQuestionWrapperListCopy) {
 			
 			if(quizQuestionWrapper.getDifficulty() == difficulty && quizQuestionWrapper.getSceneName().Equals(sceneName)) {
 				
@@ -137,7 +137,7 @@ public static class QuizQuestionList {
 
 	}
 
-	private class QuizQuesionWrapper {
+	private class QuizQuestionWrapper {
 
 		private int difficulty;
 
@@ -145,7 +145,7 @@ public static class QuizQuestionList {
 
 		private QuizQuestion quizQuestion;
 
-		public QuizQuesionWrapper(int d, string sn, QuizQuestion qq) {
+		public QuizQuestionWrapper(int d, string sn, QuizQuestion qq) {
 
 			difficulty = d;
 
