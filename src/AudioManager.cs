@@ -30,11 +30,11 @@ public static class AudioManager
         GameObject windAudioSourceObject = GameObject.Find("VentoAudioSource");
         if (windAudioSourceObject != null)
         {
-            AudioSource wingAudioSource = windAudioSourceObject.GetComponent<AudioSource>();
+            AudioSource windAudioSource = windAudioSourceObject.GetComponent<AudioSource>();
             volume = 1.00f;
             // Same rule: a scene without a wind entry gets wind volume 0.
             Constants.DECODE_SCENE_NAME_WIND_VOLUME.TryGetValue(SceneManager.GetActiveScene().name, out volume);
-            wingAudioSource.volume = volume;
+            windAudioSource.volume = volume;
         }
     }
 
@@ -50,10 +50,10 @@ public static class AudioManager
         GameObject windAudioSourceObject = GameObject.Find("VentoAudioSource");
         if (windAudioSourceObject != null)
         {
-            AudioSource wingAudioSource = windAudioSourceObject.GetComponent<AudioSource>();
+            AudioSource windAudioSource = windAudioSourceObject.GetComponent<AudioSource>();
             volume = 1.00f;
             Constants.DECODE_SCENE_NAME_WIND_VOLUME.TryGetValue(SceneManager.GetActiveScene().name, out volume);
-            wingAudioSource.volume = volume * Constants.AUDIO_TONE_DOWN_RATIO;
+            windAudioSource.volume = volume * Constants.AUDIO_TONE_DOWN_RATIO;
         }
     }
 
