@@ -177,7 +177,7 @@ public static class Core {
 
 		// Asks for up to 5 difficulty-1 questions for the active scene. The scene name must match
 		// the landmark names used in the question data.
-		List<QuizQuestion> quizQuestionList = QuizQuestionList.GetQuizQuestionListByDifficultyAndSceneName(1, SceneManager.GetActiveScene().name, 5);
+		List<QuizQuestion> quizQuestionList = QuizQuestionList.GetQuizQuestionListByDifficultyAndSceneName(1, SceneManager.GetActiveScene().name, Constants.QUIZ_QUESTIONS_NUMBER);
 
 		string quizInfo;
 

@@ -60,7 +60,7 @@ public class MapPortal : MonoBehaviour {
 			
 			// A release within 0.5 s counts as a tap and opens the scene. Longer presses only
 			// reset the timer, so dragging over a portal does not enter it.
-			if(timePressed > 0.0f && timePressed < 0.5f && uiManager.getStatus() == UIStatusEnum.Idle && !Flags.FLAG_SCENE_LOADING) {
+			if(timePressed > 0.0f && timePressed < Constants.USER_INPUT_SHORT_LONG_PRESS_DIVIDE && uiManager.getStatus() == UIStatusEnum.Idle && !Flags.FLAG_SCENE_LOADING) {
 				
 				timePressed = 0.0f;
 				

@@ -27,7 +27,7 @@ public class QuestionBook : MonoBehaviour {
 			
 			// A release under 0.5 s while the UI is idle opens the quiz. Longer presses are
 			// discarded.
-			if(timePressed > 0.0f && timePressed < 0.5f && uiManager.getStatus() == UIStatusEnum.Idle && !Flags.FLAG_SCENE_LOADING) {
+			if(timePressed > 0.0f && timePressed < Constants.USER_INPUT_SHORT_LONG_PRESS_DIVIDE && uiManager.getStatus() == UIStatusEnum.Idle && !Flags.FLAG_SCENE_LOADING) {
 				
 				timePressed = 0.0f;
 				

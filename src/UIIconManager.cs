@@ -67,7 +67,7 @@ public class UIIconManager : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 		
 		if(pressed) {
 			timePressed += Time.deltaTime;
-		} else if(timePressed > 0f && timePressed < 0.5f && !Flags.FLAG_SCENE_LOADING) {
+		} else if(timePressed > 0f && timePressed < Constants.USER_INPUT_SHORT_LONG_PRESS_DIVIDE && !Flags.FLAG_SCENE_LOADING) {
 			timePressed = 0f;
 			uiManager.playAudioUIClick();
 			switch(windowIndex) {
